@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+public class SW_Reposition : MonoBehaviour
+{
+
+    public Camera cam;
+
+    IEnumerator Start()
+    {
+        yield return new WaitForEndOfFrame();
+        // Viewport (0,0) is the bottom-left corner.
+        Vector3 pos = cam.ViewportToWorldPoint(new Vector3(0, 0, 0));
+        pos.z = transform.localPosition.z;
+        transform.position = pos;
+    }
+}
