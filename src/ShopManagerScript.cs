@@ -744,8 +744,9 @@ public class ShopManagerScript : MonoBehaviour
         // The flag is saved before the UI refresh below so buttons and ticks see it.
         PlayerPrefs.SetString(GetCar(), "true");
         PlayerPrefs.Save();
-        // The achievement index is GetCarNumber() + 1, which is N-1 for CarN; Car5 gives 4.
-        LeaderBordForAndroid._instanse.UnlockCarAchivements(GetCarNumber() + 1);
+        // The achievement index is GetCarNumber(), which is N-2 for CarN as in OnEventPurchaseTier;
+        // Car5 gives 3.
+        LeaderBordForAndroid._instanse.UnlockCarAchivements(GetCarNumber());
 
         OnCarSelectionEvent();
         OnCarTickedActiveEvent();
