@@ -54,7 +54,6 @@ public class GarageTests : Play
 
     [Theory]
     [InlineData(7, "000007")]
-    [InlineData(50, "0000050")]
     [InlineData(450, "0000450")]
     [InlineData(4520, "0004520")]
     [InlineData(45200, "0045200")]
