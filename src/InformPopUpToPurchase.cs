@@ -61,7 +61,8 @@ public class InformPopUpToPurchase : MonoBehaviour
 
         if (GameManager.isGamePause)
         {
-            transform.DOKill();
+            // Completing the slide lets its sequence go on, so the flag and the banner come back.
+            transform.DOKill(true);
 
             // Pausing snaps the popup back to its hidden spot and stops its slide.
             transform.localPosition = new Vector3(0, -120, 10);
@@ -83,10 +84,13 @@ public class InformPopUpToPurchase : MonoBehaviour
     void OnEventOfDisplayPopUp()
     {
         AllInOne.Instance.HideBanner();
+        // HidePopUp moves the target on; the slide-out of a popup already hidden is then dropped.
+        int target = scoreVar;
         transform.DOLocalMoveY(-86, 1).OnComplete(() =>
         {
             CallbackDelay.Instance.CallAndDelay(5f,()=> 
             {
+                if (target != scoreVar) return;
                 transform.DOLocalMoveY(-120, 1).OnComplete(() =>
                 {
                     CheckForTheUnlockPopUpInform();

@@ -71,7 +71,10 @@ public class LaneChangerVehicle : MonoBehaviour
 
 	{
 
-		// Back to its start when it leaves the view, so each pass starts in its own lane.
+		// Back to its start when it leaves the view, so each pass starts in its own lane; a slide
+		// still waiting or running is stopped first.
+		StopAllCoroutines();
+		transform.DOKill(true);
 		transform.localPosition = currentLP;
 
 

@@ -366,6 +366,8 @@ public class ShopManagerScript : MonoBehaviour
                 break;
         }
 
+        // Start or Unlock follows the car on the strip now shown.
+        OnCarSelectionEvent();
         CheckForPurchasedHideTierPriceAndText();
     }
 
@@ -489,14 +491,14 @@ public class ShopManagerScript : MonoBehaviour
 
     private void SetActiveFalseAllCar()
     {
-        // Hides every tier strip and resets the car buttons to the left end: left greyed and
-        // disabled, right enabled.
+        // Hides every tier strip and enables both car buttons, as the move handlers do; the
+        // strip shown next keeps its own position, and Update disables the button at its end.
         for (var i = 0; i < carSelectionsParent.Length; i++)
         {
             carSelectionsParent[i].gameObject.SetActive(false);
         }
-        leftButtonCarCol.enabled = false;
-        sr_left_car.color = new Color(0.5f, 0.5f, 0.5f, 1f);
+        leftButtonCarCol.enabled = true;
+        sr_left_car.color = new Color(1f, 1f, 1f, 1f);
 
 
         rightButtonCarCol.enabled = true;

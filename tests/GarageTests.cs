@@ -52,6 +52,18 @@ public class GarageTests : Play
         Assert.True(Active("priceTagTier"));
     }
 
+    [Fact]
+    public void ATierShownAgainKeepsItsCarAndButtons()
+    {
+        Garage("MoveRightCarButton", "MoveRightTierButton", "MoveLeftTierButton");
+        Assert.Equal(-150, Find("carSelectionsParent1").transform.localPosition.x);
+        Assert.True(Active("UnlockButton"));
+        Assert.False(Active("StartGame"));
+        Do("click MoveLeftCarButton", "wait 0.6");
+        Assert.Equal(0, Find("carSelectionsParent1").transform.localPosition.x);
+        Assert.True(Active("StartGame"));
+    }
+
     [Theory]
     [InlineData(7, "000007")]
     [InlineData(450, "0000450")]

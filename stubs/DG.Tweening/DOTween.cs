@@ -1,6 +1,6 @@
 // Stand-in for the DOTween tweening library (no registry serves it): the shortcuts the scripts call.
 // The engine stand-in advances the tweens each frame; they interpolate linearly, end exactly on their
-// end value and then run OnComplete; DOKill stops a target's tweens without completing them.
+// end value and then run OnComplete; DOKill stops a target's tweens, completing them first when asked.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -57,10 +57,12 @@ namespace DG.Tweening
             tweens.RemoveAll(tween => tween.killed);
         }
 
-        internal static int Kill(Component target)
+        internal static int Kill(Component target, bool complete)
         {
             List<Tween> ofTarget = tweens.FindAll(tween => tween.target == target && !tween.killed);
             ofTarget.ForEach(tween => tween.killed = true);
+            if (complete)
+                ofTarget.ForEach(tween => { tween.apply(1); tween.onComplete?.Invoke(); });
             return ofTarget.Count;
         }
 
@@ -93,6 +95,6 @@ namespace DG.Tweening
             return DOTween.To(target, duration, progress => target.color = new Color(DOTween.Lerp(start.r, endValue.r, progress), DOTween.Lerp(start.g, endValue.g, progress), DOTween.Lerp(start.b, endValue.b, progress), DOTween.Lerp(start.a, endValue.a, progress)));
         }
 
-        public static int DOKill(this Component target) => DOTween.Kill(target);
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
     }
 }
