@@ -1,5 +1,4 @@
 using UnityEngine;
-using na;
 using System;
 using DG.Tweening;
 

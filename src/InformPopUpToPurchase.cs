@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using na;
 
 /// <summary>
 /// Slides in a popup pointing at the next car not yet owned or advertised once the combined score

@@ -1,6 +1,6 @@
 // Stand-ins for the native Android plugins the scripts call: the dialog plugin (AndroidMessage), which
 // writes the dialog to the log, and the billing plugin's bridge (AndroidPurchaseNimble), whose store
-// answers unpaid. Also the empty namespace `na` that two scripts import.
+// answers unpaid.
 using UnityEngine;
 
 public class AndroidMessage
@@ -26,8 +26,4 @@ public static class AndroidPurchaseNimble
         else
             ShopManagerScript.instance.OnEventPurchaseCar();
     }
-}
-
-namespace na
-{
 }
