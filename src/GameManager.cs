@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Seconds of fixed time between score ticks; each tick adds 10, so about 33 points per second.
     /// </summary>
-    private float frameRate = 0.3f;
+    private float scoreTickInterval = 0.3f;
 
 
 
@@ -212,9 +212,9 @@ public class GameManager : MonoBehaviour
 
             {
 
-                // Example: with frameRate 0.3, a tick fires once fixed time has moved on more than
-                // 0.3 s since the previous tick.
-                if ((Time.fixedTime - tempFixedTimeCount > frameRate))
+                // Example: with scoreTickInterval 0.3, a tick fires once fixed time has moved on more
+                // than 0.3 s since the previous tick.
+                if ((Time.fixedTime - tempFixedTimeCount > scoreTickInterval))
 
                 {
 

@@ -57,7 +57,7 @@ public class LaneChangerVehicle : MonoBehaviour
 
 		{
 
-			StartCoroutine (CallCoroutine ());
+			StartCoroutine (ChangeLaneCoroutine ());
 
 
 
@@ -85,7 +85,7 @@ public class LaneChangerVehicle : MonoBehaviour
 
 
 
-	IEnumerator CallCoroutine()
+	IEnumerator ChangeLaneCoroutine()
 
 	{
 
